@@ -996,6 +996,7 @@ namespace EvviTia
 
         public void btnManual_Click(IRibbonControl control)
         {
+            Process.Start("https://www.vendor.example/manual/hub");
         }
 
         public void btnAbout_Click(IRibbonControl control) => new About(GetActiveWindowHandle()).ShowDialog();

@@ -1,0 +1,11 @@
+namespace EvviTia
+{
+    /// <summary>
+    /// What a ribbon action works on: the whole document or the paragraphs of the selection.
+    /// </summary>
+    public enum SelectionMode
+    {
+        All,
+        SelectedParagraphs
+    }
+}
