@@ -1,5 +1,6 @@
-// Stands in for Office's ribbon interfaces (Microsoft.Office.Core), which only Office on Windows
-// provides. The program that loads the add-in implements IRibbonUI and IRibbonControl.
+// Stands in for Microsoft Word's object model, here Office's ribbon interfaces
+// (Microsoft.Office.Core), which only Word on Windows provides. The program that loads the add-in
+// implements IRibbonUI and IRibbonControl.
 namespace Microsoft.Office.Core
 {
     public interface IRibbonExtensibility

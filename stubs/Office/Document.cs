@@ -23,6 +23,8 @@ namespace Microsoft.Office.Interop.Word
                 text += "\r";
             main = new Story(this, text, language);
             Sections = new Sections { new Section(this, language) };
+            Footnotes = new Notes(this);
+            Endnotes = new Notes(this);
             Selection = new Selection(new Range(main, 0, 0));
         }
 
@@ -41,9 +43,9 @@ namespace Microsoft.Office.Interop.Word
 
         public Sections Sections { get; }
 
-        public NoItems Footnotes { get; } = new NoItems();
+        public Notes Footnotes { get; }
 
-        public NoItems Endnotes { get; } = new NoItems();
+        public Notes Endnotes { get; }
 
         public StoryRanges StoryRanges => new StoryRanges(this);
 
@@ -57,8 +59,8 @@ namespace Microsoft.Office.Interop.Word
     }
 
     /// <summary>
-    /// Throws COMException for a story the document lacks, as Word does; this stand-in's
-    /// documents have only their main text there.
+    /// The main text, and the footnotes or endnotes once the document has some; any other story
+    /// throws COMException, as Word does for a story the document lacks.
     /// </summary>
     public class StoryRanges
     {
@@ -69,9 +71,45 @@ namespace Microsoft.Office.Interop.Word
             this.document = document;
         }
 
-        public Range this[WdStoryType Index] => Index == WdStoryType.wdMainTextStory
-            ? document.Content
-            : throw new COMException("The requested member of the collection does not exist.");
+        public Range this[WdStoryType Index]
+        {
+            get
+            {
+                if (Index == WdStoryType.wdMainTextStory)
+                    return document.Content;
+                var notes = Index == WdStoryType.wdFootnotesStory ? document.Footnotes
+                    : Index == WdStoryType.wdEndnotesStory ? document.Endnotes : null;
+                if (notes == null || notes.Count == 0)
+                    throw new COMException("The requested member of the collection does not exist.");
+                return new Range(notes.story, 0, notes.story.Length);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Footnotes or endnotes: empty until a host adds some. Their texts form one story, a
+    /// paragraph each.
+    /// </summary>
+    public class Notes
+    {
+        private readonly Document document;
+        internal Story story;
+
+        internal Notes(Document document)
+        {
+            this.document = document;
+        }
+
+        public int Count { get; private set; }
+
+        public void Add(string text, WdLanguageID language)
+        {
+            if (story == null)
+                story = new Story(document, text + "\r", language);
+            else
+                story.Replace(story.Length, story.Length, text + "\r", null);
+            Count++;
+        }
     }
 
     public class Section
