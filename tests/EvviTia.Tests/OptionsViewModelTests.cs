@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using Microsoft.Office.Interop.Word;
 using Xunit;
@@ -62,6 +64,20 @@ namespace EvviTia.Tests
             Assert.Equal("de", settings.UiLanguage);
             Assert.False(settings.ShowDocQuotaInfo);
             Assert.Equal($"http://127.0.0.1:{hub.Port}/", settings.HubApiBaseUrl);
+        }
+
+        [Fact]
+        public void AMissingSettingsFileGivesTheDefaults()
+        {
+            var path = Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "EvviTia", "settings.json");
+            Assert.True(File.Exists(path));
+            File.Delete(path);
+
+            var settings = UserSettings.Load();
+
+            Assert.True(settings.ShowDocQuotaInfo);
+            Assert.StartsWith("https://", settings.HubApiBaseUrl);
+            Assert.EndsWith("/", settings.HubApiBaseUrl);
         }
 
         [Fact]
