@@ -133,6 +133,7 @@ namespace EvviTia
             var buffer = new StringBuilder();
             foreach (var parRange in Range.Paragraphs.Cast<Paragraph>().Select(p => p.Range))
             {
+                parRange.SetRange(Math.Max(parRange.Start, Range.Start), Math.Min(parRange.End, Range.End));
                 // Reports on every 32nd item (j = 0, 32, 64...). j is shared with the word loop,
                 // so the count spans paragraphs and words. Progress is previousProgress plus the
                 // character offset into Range.

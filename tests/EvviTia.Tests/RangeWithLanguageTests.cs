@@ -21,6 +21,18 @@ namespace EvviTia.Tests
         }
 
         [Fact]
+        public void ARangeAcrossTwoParagraphsChangesOnlyItsOwnText()
+        {
+            var document = new Document("Erster Absatz mit Silbentrennung.\rZweiter Absatz mit Textfluss.", WdLanguageID.wdGerman);
+            var range = document.Range(14, 48);
+            Assert.Equal("mit Silbentrennung.\rZweiter Absatz", range.Text);
+
+            new RangeWithLanguage(range, "de-DE").Update("mit Sil\u00ADben\u00ADtren\u00ADnung.\rZwei\u00ADter Ab\u00ADsatz", new NoProgress(), 0);
+
+            Assert.Equal("Erster Absatz mit Sil\u001Fben\u001Ftren\u001Fnung.\rZwei\u001Fter Ab\u001Fsatz mit Textfluss.\r", document.Content.Text);
+        }
+
+        [Fact]
         public void MixedFormattingGoesWordByWordOrCharacterByCharacterToTheSameText()
         {
             const string text = "Silbentrennung verbessert den Textfluss.\rZweiter Absatz.";
