@@ -756,7 +756,7 @@ namespace EvviTia
                 }
                 else
                 {
-                    if (currentLang != null && start < end)
+                    if (start < end)
                     {
                         progress.UpdateStatus(AppStrings.Progress_CollectingText, 0, 0);
                         var range2 = range.Range.Duplicate;
@@ -770,7 +770,7 @@ namespace EvviTia
                 }
             }
 
-            if (currentLang != null && start < end)
+            if (start < end)
             {
                 progress.UpdateStatus(AppStrings.Progress_CollectingText, 0, 0);
                 var range3 = range.Range.Duplicate;
@@ -842,7 +842,8 @@ namespace EvviTia
                 // one starts at the word that changed it.
                 if (start != currentStart && current.HasValue)
                 {
-                    var subRange = paraRange.Document.Range(start, currentStart);
+                    var subRange = paraRange.Duplicate;
+                    subRange.SetRange(start, currentStart);
                     var lang = HyphenationLanguageHelper.GetLanguageCode(current.Value);
                     progress.UpdateStatus(AppStrings.Progress_CollectingText, 0, 0);
                     yield return new RangeWithLanguage(subRange, lang);
@@ -855,7 +856,8 @@ namespace EvviTia
 
             if (start != currentStart && current.HasValue)
             {
-                var subRange = paraRange.Document.Range(start, currentStart);
+                var subRange = paraRange.Duplicate;
+                subRange.SetRange(start, currentStart);
                 var lang =HyphenationLanguageHelper.GetLanguageCode(current.Value);
                 progress.UpdateStatus(AppStrings.Progress_CollectingText, 0, 0);
                 yield return new RangeWithLanguage(subRange, lang);
