@@ -18,9 +18,9 @@ namespace EvviTia
     public class OptionsViewModel : ViewModelBase
     {
         /// <summary>
-        /// The codes behind UiLanguages, by ListItem.Id; null takes Office's language.
+        /// The codes behind UiLanguages, by ListItem.Id.
         /// </summary>
-        private static readonly string[] UiLanguageCodes = { null, "de", "en" };
+        private static readonly string[] UiLanguageCodes = { "de", "en" };
 
         private readonly string[] _savedActiveDictionaries;
         private HubDictionary[] _hubDictionaries;
@@ -66,9 +66,8 @@ namespace EvviTia
 
             UiLanguages = new[]
             {
-                new ListItem { Id = 0, Item = AppStrings.PreferOfficeLanguage },
-                new ListItem { Id = 1, Item = AppStrings.LanguageName_de },
-                new ListItem { Id = 2, Item = AppStrings.LanguageName_en }
+                new ListItem { Id = 0, Item = AppStrings.LanguageName_de },
+                new ListItem { Id = 1, Item = AppStrings.LanguageName_en }
             };
 
             // Until the document's styles are read, and when no document is open, the lists hold
@@ -456,12 +455,12 @@ namespace EvviTia
         #region UI tab
 
         /// <summary>
-        /// Office's language (Id 0), German (Id 1) and English (Id 2).
+        /// German (Id 0) and English (Id 1).
         /// </summary>
         public IReadOnlyList<ListItem> UiLanguages { get; }
 
         /// <summary>
-        /// The item of UiLanguages that belongs to UiLanguage.
+        /// The item of UiLanguages that belongs to UiLanguage; none while UiLanguage is null.
         /// </summary>
         public ListItem SelectedUiLanguage
         {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Microsoft.Office.Interop.Word;
 using Xunit;
 
@@ -40,7 +41,11 @@ namespace EvviTia.Tests
         public void SaveWritesTheChosenSettings()
         {
             new ThisAddIn(new Application { ActiveDocument = new Document("Text", WdLanguageID.wdGerman) });
+            // Without a synchronization context the view model reads the document's styles at once.
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             var options = new OptionsViewModel { ApiKey = "demo-key" };
+            SynchronizationContext.SetSynchronizationContext(context);
             options.VerifyApiKey();
             options.Dictionaries[1].Selected = true;
             options.UseDefinedLanguage = true;
@@ -48,7 +53,8 @@ namespace EvviTia.Tests
             options.HyphenationStyle = HyphenationStyle.AestheticOnly;
             options.ParagraphStyles.Single(s => s.Item == "Heading 1").Selected = true;
             options.CharacterStyles.Single(s => s.Item == "Emphasis").Selected = true;
-            options.SelectedUiLanguage = options.UiLanguages[1];
+            Assert.Null(options.SelectedUiLanguage);
+            options.SelectedUiLanguage = options.UiLanguages[0];
             options.ShowDocQuotaInfo = false;
 
             options.Save();
