@@ -27,7 +27,7 @@ namespace EvviTia
         /// </summary>
         private void Cancel_Click(object sender, RoutedEventArgs e)
         {
-            DialogResult = true;
+            DialogResult = false;
             Close();
         }
 
