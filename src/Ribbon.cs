@@ -90,7 +90,16 @@ namespace EvviTia
         {
             get
             {
-                Word.Document doc = Globals.ThisAddIn?.Application?.ActiveDocument;
+                Word.Document doc;
+                try
+                {
+                    doc = Globals.ThisAddIn?.Application?.ActiveDocument;
+                }
+                catch (COMException)
+                {
+                    // Word throws instead of returning null when no document is open.
+                    return false;
+                }
                 if (doc == null)
                     return false;
                 // Any protection type, not only read-only, disables the editing buttons.
