@@ -1,7 +1,6 @@
 namespace EvviTia {
     using System;
     using System.Linq;
-    using System.Collections.Generic;
     using System.IO;
     using System.Net.Http;
     using System.Net.Http.Headers;

@@ -1,10 +1,4 @@
-using log4net.Layout;
-using Microsoft.Win32;
 using System;
-using System.Collections.Concurrent;
-using System.Net.Http;
-using System.Text.Json;
-using static DhsUtils;
 
 namespace EvviTia
 {

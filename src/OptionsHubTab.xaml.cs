@@ -1,5 +1,3 @@
-using log4net.Core;
-using System.Net.Http;
 using System.Windows.Controls;
 
 namespace EvviTia

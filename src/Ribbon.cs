@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -14,7 +13,6 @@ using log4net;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Word;
 using stdole;
-using static DhsUtils.LanguageSetter;
 using Word = Microsoft.Office.Interop.Word;
 using Application = Microsoft.Office.Interop.Word.Application;
 using Style = Microsoft.Office.Interop.Word.Style;
