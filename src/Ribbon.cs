@@ -408,8 +408,7 @@ namespace EvviTia
         
         private void RunHyphenation(SelectionMode mode)
         {
-            Document doc = null;
-            doc = Globals.ThisAddIn.Application.ActiveDocument;
+            Document doc = Globals.ThisAddIn.Application.ActiveDocument;
 
             if (doc == null)
                 return;
@@ -560,8 +559,7 @@ namespace EvviTia
 
         private void RemoveHyphens(SelectionMode mode)
         {
-            Document doc = null;
-            doc = Globals.ThisAddIn.Application.ActiveDocument;
+            Document doc = Globals.ThisAddIn.Application.ActiveDocument;
 
             if (doc == null)
                 return;
@@ -602,34 +600,33 @@ namespace EvviTia
                     find.ClearFormatting();
                     // Word stores an optional hyphen as character 31, so this searches for the
                     // hyphens the add-in inserted.
-                    find.Text = "\u001F"; //soft hyphen
+                    find.Text = "\u001F"; //optional hyphen
                     find.Replacement.ClearFormatting();
                     find.Replacement.Text = "";
 
-                    object strfindtext = "\u001F";
-                    object unite = Type.Missing;
-                    object strreplacewith = false;
-                    object matchCase = false;
-                    object regular = Type.Missing;
-                    object match = Type.Missing;
-                    object fwrap = true;
+                    object findText = "\u001F";
+                    object matchCase = Type.Missing;
+                    object matchWholeWord = false;
+                    object matchWildcards = false;
+                    object matchSoundsLike = Type.Missing;
+                    object matchAllWordForms = Type.Missing;
+                    object forward = true;
                     object wrap = WdFindWrap.wdFindStop;
                     object format = Type.Missing;
-                    object replacewith = "";
+                    object replaceWith = "";
                     object replace = WdReplace.wdReplaceAll;
-                    object matchKW = Type.Missing;
-                    object matchSoundsLike = Type.Missing;
-                    object findByte = Type.Missing;
-                    object noFinal = Type.Missing;
+                    object matchKashida = Type.Missing;
+                    object matchDiacritics = Type.Missing;
+                    object matchAlefHamza = Type.Missing;
+                    object matchControl = Type.Missing;
 
-                    // Execute takes its arguments by position, so the variable names do not match
-                    // their meaning. In order they set: whole-word off, wildcards off, search
-                    // forward, stop at the end of the range, no formatting, replace every match
-                    // with nothing. wdFindStop keeps the replacement inside this range and stops
-                    // it wrapping into the rest of the story.
-                    find.Execute(ref strfindtext, ref unite, ref strreplacewith, ref matchCase, ref regular, ref match, ref fwrap,
-                        ref wrap, ref format, ref replacewith, ref replace, ref matchKW, ref matchSoundsLike,
-                        ref findByte, ref noFinal);
+                    // In order the arguments set: whole-word off, wildcards off, search forward,
+                    // stop at the end of the range, no formatting, replace every match with
+                    // nothing. wdFindStop keeps the replacement inside this range and stops it
+                    // wrapping into the rest of the story.
+                    find.Execute(ref findText, ref matchCase, ref matchWholeWord, ref matchWildcards, ref matchSoundsLike, ref matchAllWordForms, ref forward,
+                        ref wrap, ref format, ref replaceWith, ref replace, ref matchKashida, ref matchDiacritics,
+                        ref matchAlefHamza, ref matchControl);
                 }
             }
             finally
@@ -766,10 +763,10 @@ namespace EvviTia
                     if (start < end)
                     {
                         progress.UpdateStatus(AppStrings.Progress_CollectingText, 0, 0);
-                        var range2 = range.Range.Duplicate;
-                        range2.Start = start;
-                        range2.End = end;
-                        yield return new RangeWithLanguage(range2, currentLang);
+                        var mergedRange = range.Range.Duplicate;
+                        mergedRange.Start = start;
+                        mergedRange.End = end;
+                        yield return new RangeWithLanguage(mergedRange, currentLang);
                     }
                     start = sub.Range.Start;
                     end = sub.Range.End;
@@ -780,10 +777,10 @@ namespace EvviTia
             if (start < end)
             {
                 progress.UpdateStatus(AppStrings.Progress_CollectingText, 0, 0);
-                var range3 = range.Range.Duplicate;
-                range3.Start = start;
-                range3.End = end;
-                yield return new RangeWithLanguage(range3, currentLang);
+                var mergedRange = range.Range.Duplicate;
+                mergedRange.Start = start;
+                mergedRange.End = end;
+                yield return new RangeWithLanguage(mergedRange, currentLang);
             }
         }
 
