@@ -129,21 +129,21 @@ namespace EvviTia
         public void Update(string hyphenatedText, IProgress progress, int previousProgress)
         {
             var index = 0;
-            uint j = 0;
+            uint updateIndex = 0;
             var buffer = new StringBuilder();
             foreach (var parRange in Range.Paragraphs.Cast<Paragraph>().Select(p => p.Range))
             {
                 parRange.SetRange(Math.Max(parRange.Start, Range.Start), Math.Min(parRange.End, Range.End));
-                // Reports on every 32nd item (j = 0, 32, 64...). j is shared with the word loop,
-                // so the count spans paragraphs and words. Progress is previousProgress plus the
-                // character offset into Range.
-                if ((j++ & 31U) == 0U)
+                // Reports on every 32nd item (updateIndex = 0, 32, 64...). It is shared with the
+                // word loop, so the count spans paragraphs and words. Progress is previousProgress
+                // plus the character offset into Range.
+                if ((updateIndex++ & 31U) == 0U)
                     progress.UpdateStatus(AppStrings.Progress_Hyphenating, previousProgress + parRange.Start - Range.Start, 0d);
 
                 if (CanReplaceText(parRange))
                     UpdateParagraphText(parRange, hyphenatedText, ref index, buffer);
                 else
-                    UpdateParagraphByWord(parRange, hyphenatedText, ref index, buffer, progress, previousProgress, ref j);
+                    UpdateParagraphByWord(parRange, hyphenatedText, ref index, buffer, progress, previousProgress, ref updateIndex);
             }
         }
 
