@@ -36,8 +36,7 @@ namespace EvviTia {
                 using var client = new HttpClient();
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", ApiKey);
 
-                var resultTask = client.GetAsync(url);
-                var result = resultTask.Result;
+                var result = client.GetAsync(url).Result;
                 if (!result.IsSuccessStatusCode) return null;
 
                 var resultJson = result.Content.ReadAsStringAsync().Result;
@@ -80,8 +79,7 @@ namespace EvviTia {
                 using var client = new HttpClient();
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", ApiKey);
 
-                var resultTask = client.GetAsync(url);
-                var result = resultTask.Result;
+                var result = client.GetAsync(url).Result;
                 if (!result.IsSuccessStatusCode) return null;
 
                 var resultJson = result.Content.ReadAsStringAsync().Result;
@@ -119,8 +117,7 @@ namespace EvviTia {
                 mpcontent.Add(new StringContent("0"), "preview");
                 mpcontent.Add(new StringContent("0"), "persist");
 
-                var resultTask = client.PostAsync(url, mpcontent);
-                var result = resultTask.Result;
+                var result = client.PostAsync(url, mpcontent).Result;
                 if (!result.IsSuccessStatusCode) throw new HyphenationException(result.StatusCode, result.ReasonPhrase);
 
                 using var resultStream = result.Content.ReadAsStreamAsync().Result;
